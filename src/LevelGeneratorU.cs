@@ -9,9 +9,7 @@ public class LevelGeneratorU : MonoBehaviour {
 
 
 				FileInfo theSourceFile = new FileInfo (path+"/levels_out.txt");
-				// OpenWrite does not truncate, so a shorter output leaves old bytes at the end of
-				// the file.
-				StreamWriter writer = new StreamWriter(theSourceFile.OpenWrite());
+				StreamWriter writer = new StreamWriter(theSourceFile.Create());
 
 
 				FileInfo file = new FileInfo(path+"/levels.txt");

@@ -64,9 +64,7 @@ public class TextConverter : MonoBehaviour{
 				for (int i = 1; i <= 25; i++) {					
 						
 						FileInfo theSourceFile = new FileInfo (path + "/TEXTS/" + i + ".txt");
-						// OpenWrite does not truncate, so a shorter result keeps stale bytes at
-						// the end.
-						StreamWriter writer = new StreamWriter (theSourceFile.OpenWrite ());
+						StreamWriter writer = new StreamWriter (theSourceFile.Create ());
 						
 						FileInfo file_ru = new FileInfo (path + "/TEXTS_RU/" + i + ".txt");					
 						StreamReader reader_ru = file_ru.OpenText ();

@@ -1,0 +1,2 @@
+public class ControllerCommonDialog : Dialog {
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Log {
+	public static bool ENABLED = Debug.isDebugBuild;
+
+	public static void e(string text) {
+		if (ENABLED) {
+			Debug.Log(text);
+		}
+	}
+}
