@@ -74,14 +74,12 @@ public class tk2dSpriteCollectionData : Object
 	}
 }
 
+/// <summary>How a collection maps pixels to world units; here a pixel is always one unit.</summary>
 public class tk2dSpriteCollectionSize
 {
-	public float orthoSize;
-	public float targetHeight;
-
 	public static tk2dSpriteCollectionSize Explicit(float orthoSize, float targetHeight)
 	{
-		return new tk2dSpriteCollectionSize { orthoSize = orthoSize, targetHeight = targetHeight };
+		return new tk2dSpriteCollectionSize();
 	}
 }
 
