@@ -19,7 +19,10 @@ public class TweenAlpha : UITweener {
 	}
 
 	public static void Set(GameObject go, float alpha) {
-		go.GetComponent<tk2dSprite>().color.a = alpha;
+		tk2dSprite sprite = go.GetComponent<tk2dSprite>();
+		Color color = sprite.color;
+		color.a = alpha;
+		sprite.color = color;
 	}
 
 	/// <summary>

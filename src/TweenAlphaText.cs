@@ -27,6 +27,10 @@ public class TweenAlphaText : UITweener {
 	}
 
 	protected override void OnUpdate(float factor) {
-		GetComponent<tk2dTextMesh>().color.a = Mathf.Lerp(fromAlpha, toAlpha, factor);
+		tk2dTextMesh textMesh = GetComponent<tk2dTextMesh>();
+		Color color = textMesh.color;
+		color.a = Mathf.Lerp(fromAlpha, toAlpha, factor);
+		textMesh.color = color;
+		textMesh.Commit();
 	}
 }

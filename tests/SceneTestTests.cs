@@ -12,6 +12,9 @@ public class SceneTestTests : GameTest
 		Assert.Null(toast.transform.parent);
 		Assert.Equal(new Vector3(1034, 1170, 0), toast.transform.localPosition);
 		Assert.Equal("Hello", toast.GetComponent<ToastSprite>().textSprite.text);
+		Run("wait 0.02");
+		Assert.Equal(0f, toast.GetComponent<ToastSprite>().sprite.color.a);
+		Assert.Equal(0f, toast.GetComponent<ToastSprite>().textSprite.color.a);
 		Run("wait 0.3");
 		Assert.Equal(1f, toast.GetComponent<ToastSprite>().sprite.color.a);
 		Assert.Equal(1f, toast.GetComponent<ToastSprite>().textSprite.color.a);

@@ -22,6 +22,17 @@ public abstract class UITweener : MonoBehaviour
 	void Update()
 	{
 		factor = duration > 0 ? Math.Min(1f, factor + Time.deltaTime / duration) : 1f;
+		Sample();
+		if (factor >= 1f) {
+			enabled = false;
+			if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
+				eventReceiver.SendMessage(callWhenFinished);
+		}
+	}
+
+	/// <summary>Applies the value at the current factor, eased.</summary>
+	private void Sample()
+	{
 		float value = forward ? factor : 1f - factor;
 		if (method == Method.EaseIn)
 			value = 1f - (float)Math.Sin(0.5 * Math.PI * (1f - value));
@@ -30,20 +41,17 @@ public abstract class UITweener : MonoBehaviour
 		else if (method == Method.EaseInOut)
 			value = value - (float)(Math.Sin(value * 2 * Math.PI) / (2 * Math.PI));
 		OnUpdate(value);
-		if (factor >= 1f) {
-			enabled = false;
-			if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
-				eventReceiver.SendMessage(callWhenFinished);
-		}
 	}
 
+	/// <summary>Applies the value at the current factor at once, then runs on from there.</summary>
 	public void Play(bool forward)
 	{
 		this.forward = forward;
 		enabled = true;
+		Sample();
 	}
 
-	/// <summary>Back to the start of the tween.</summary>
+	/// <summary>Back to the start of the tween; the next Play applies the start value.</summary>
 	public void Reset()
 	{
 		factor = 0f;

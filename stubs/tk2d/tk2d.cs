@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class tk2dSprite : MonoBehaviour
 {
-	public Color color = Color.white;
+	public Color color { get; set; } = Color.white;
 	public Vector3 scale = new Vector3(1, 1, 1);
 	public tk2dSpriteCollectionData Collection;
 	public int spriteId;
@@ -47,7 +47,7 @@ public class tk2dSlicedSprite : MonoBehaviour
 public class tk2dTextMesh : MonoBehaviour
 {
 	public string text = string.Empty;
-	public Color color = Color.white;
+	public Color color { get; set; } = Color.white;
 	public Vector3 scale = new Vector3(1, 1, 1);
 
 	/// <summary>Nothing is drawn, so there is no mesh to rebuild.</summary>
