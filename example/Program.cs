@@ -109,10 +109,19 @@ public static class Program
 		string line = path + (go.activeSelf ? " active " : " inactive ") + go.transform.localPosition;
 		tk2dTextMesh text = go.GetComponent<tk2dTextMesh>();
 		if (text != null)
-			line += " text=\"" + text.text + "\"";
+			line += " text=\"" + text.text + "\" scale=" + text.scale;
 		tk2dSprite sprite = go.GetComponent<tk2dSprite>();
 		if (sprite != null)
 			line += " color=" + sprite.color + " scale=" + sprite.scale;
+		tk2dTiledSprite tiled = go.GetComponent<tk2dTiledSprite>();
+		if (tiled != null)
+			line += " dimensions=" + tiled.dimensions;
+		tk2dSlicedSprite sliced = go.GetComponent<tk2dSlicedSprite>();
+		if (sliced != null)
+			line += " dimensions=" + sliced.dimensions;
+		Vector3 turn = go.transform.eulerAngles;
+		if (turn.x != 0 || turn.y != 0 || turn.z != 0)
+			line += " turn=" + turn;
 		Console.WriteLine(line);
 		foreach (Transform child in go.transform)
 			Dump(child.gameObject, path);

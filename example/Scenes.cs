@@ -36,6 +36,10 @@ public static class Scenes
 	private static T Window<T>(string name) where T : Dialog, new()
 	{
 		T dialog = Add<T>(name, null, 1024, 600);
+		// Covers the screen in front of the level map's collider, as the scenes' dialogs do.
+		Collider cover = dialog.gameObject.AddComponent<Collider>();
+		cover.size = new Vector3(2048, 1200, 1);
+		cover.center = new Vector3(0, 0, -6);
 		dialog.gameObject.SetActive(false);
 		return dialog;
 	}

@@ -123,6 +123,8 @@ public class MainSceneTests : GameTest
 		Run("key Escape", "send GameController UnlockLevel 2", "down 1324 600", "up 1324 600");
 		Assert.Equal(2, PlayerPrefs.GetInt("OPENED_LEVELS_COUNT"));
 		Assert.Equal("Level 2", Get<DialogLevelDetails>("DialogLevelDetails").title.text);
+		Run("down 1024 600", "up 1024 600");
+		Assert.Equal("Level 2", Get<DialogLevelDetails>("DialogLevelDetails").title.text);
 		Run("key Escape", "down 1024 600", "move 1224 600");
 		Assert.Equal(200, content.localPosition.x, 1);
 		Run("up 1224 600", "wait 1");

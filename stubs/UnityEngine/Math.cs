@@ -25,6 +25,11 @@ namespace UnityEngine
 		{
 			return new Vector2(v.x, v.y);
 		}
+
+		public override string ToString()
+		{
+			return string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##})", x, y);
+		}
 	}
 
 	public struct Vector3
