@@ -47,7 +47,8 @@ public class DestroyWithAlpha : MonoBehaviour {
 		}
 
 		void OnDestroy () {
-				instance = null;
+				if (instance == this)
+						instance = null;
 		}
 		
 

@@ -79,7 +79,7 @@ public class GameController : MonoBehaviour {
 			quest.isMinigame= PlayerPrefs.GetInt("IS_MINIGAME_"+i, 0) == 1;
 			// Saved time is capped at 60 seconds, the same as a new quest's duration.
 			if (quest.time > 60f) quest.time = 60f; 
-			quest.accepted	= true;
+			quest.accepted	= PlayerPrefs.GetInt("QUEST_ACCEPTED_"+i, 1) == 1;
 
 			// Quests with 5 seconds or less left are dropped on load rather than shown and expired
 			// at once.

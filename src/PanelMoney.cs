@@ -82,6 +82,7 @@ public class PanelMoney : MonoBehaviour
 		// Reloads the stored balance before adding to it; only gains play the effect.
 		money = PlayerPrefs.GetInt("current_money", 100);
 		money += value;
+		moneyTo = money;
 		PlayerPrefs.SetInt("current_money", money);
 		
 		if (instance != null) {

@@ -28,13 +28,13 @@ public class TopShelf : MonoBehaviour
     void Update()
     {
 		if (Input.touchCount > 0) {
-			// finger_id marks the touch that hit the shelf, and only that touch drives it. It
+			// finger_id marks the touch that began on the shelf, and only that touch drives it. It
 			// resets to -1 when that touch ends.
 			for (int i = 0; i < Input.touchCount; i++) {
 			var touch = Input.touches[i];
 			Ray ray = Camera.main.ScreenPointToRay (touch.position);
 			RaycastHit hit;
-			if (collider.Raycast (ray, out hit, 100)) {
+			if (touch.phase == TouchPhase.Began && collider.Raycast (ray, out hit, 100)) {
 				Ray rayMouse = Camera.main.ScreenPointToRay (touch.position);
 				// Claims the touch only if no other collider lies in front of the shelf along the
 				// ray.

@@ -44,17 +44,17 @@ public class VelocityTracker {
 	}
 	
 	/// <summary>
-	/// When index reaches size-1 it stops growing: values shift left by one and the newest
+	/// When index reaches size it stops growing: values shift left by one and the newest
 	/// overwrites the last slot. With size 10, the eleventh call drops the first value.
 	/// </summary>
 	public void AddEvent(float x, float y) {
-		if (index == size - 1) {
+		if (index == size) {
 			for (int i=0; i < size-1; i++) {
 				velocityX[i] = velocityX[i+1];
 				velocityY[i] = velocityY[i+1];
 			}
-			velocityX[index]	= x;
-			velocityY[index]	= y;
+			velocityX[size - 1]	= x;
+			velocityY[size - 1]	= y;
 		} else {
 			velocityX[index]	= x;
 			velocityY[index]	= y;
@@ -66,11 +66,11 @@ public class VelocityTracker {
 	/// Shares index with AddEventY, so mixing axis-only calls advances one counter for both arrays.
 	/// </summary>
 	public void AddEventX(float x) {
-		if (index == size - 1) {
+		if (index == size) {
 			for (int i=0; i < size-1; i++) {
 				velocityX[i] = velocityX[i+1];
 			}
-			velocityX[index]	= x;
+			velocityX[size - 1]	= x;
 		} else {
 			velocityX[index]	= x;
 			index++;
@@ -78,11 +78,11 @@ public class VelocityTracker {
 	}
 	
 	public void AddEventY(float y) {
-		if (index == size - 1) {
+		if (index == size) {
 			for (int i=0; i < size-1; i++) {
 				velocityY[i] = velocityY[i+1];
 			}
-			velocityY[index]	= y;
+			velocityY[size - 1]	= y;
 		} else {
 			velocityY[index]	= y;
 			index++;
@@ -90,15 +90,14 @@ public class VelocityTracker {
 	}
 	
 	/// <summary>
-	/// Returns 0 when nothing was added. The sum includes slot index, which is still 0 before the
-	/// window fills.
+	/// Returns 0 when nothing was added, else the mean of the index values held.
 	/// </summary>
 	public float getVelocityX () {
 		if (index == 0) {
 			return 0f;
 		}
 		float sum	= 0;
-		for(int i=0; i <= index; i++) {
+		for(int i=0; i < index; i++) {
 			sum += velocityX[i];
 		}
 		return sum / index;
@@ -109,7 +108,7 @@ public class VelocityTracker {
 			return 0f;
 		}
 		float sum	= 0;
-		for(int i=0; i <= index; i++) {
+		for(int i=0; i < index; i++) {
 			sum += velocityY[i];
 		}
 		return sum / index;

@@ -53,10 +53,10 @@ public class WidgetHorizontalScrollView : MonoBehaviour
 			if(finger_id == -1) finger_id = touch.fingerId;
 			if(touch.fingerId == finger_id) {
 			if (touch.phase == TouchPhase.Began) {
-				Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
+				Ray ray = Camera.main.ScreenPointToRay (touch.position);
 				RaycastHit hit;
 				if (collider.Raycast (ray, out hit, 1000)) {
-				Ray rayMouse = Camera.main.ScreenPointToRay (Input.mousePosition);
+				Ray rayMouse = Camera.main.ScreenPointToRay (touch.position);
 				// Starts a drag only if no other collider lies in front of this one.
 				if(!Physics.Raycast (rayMouse, hit.distance - 0.01f))
 				onTouchDown(Camera.main.ScreenToWorldPoint(touch.position));
@@ -162,7 +162,7 @@ public class WidgetHorizontalScrollView : MonoBehaviour
 
         if (mode == MOVE)
         {
-            move(getX() + (position.x - downPosition.x));
+            move(currentPosition.x + (position.x - downPosition.x));
 
             // Each sample is the x speed per second divided by 100; release multiplies it back by
             // 100.
@@ -210,5 +210,6 @@ public class WidgetHorizontalScrollView : MonoBehaviour
 		Vector3 tt = content.localPosition;
         // Puts content at x and y zero at once, keeping its z.
         content.localPosition = new Vector3(0,0,tt.z);
+        currentPosition = content.localPosition;
     }
 }

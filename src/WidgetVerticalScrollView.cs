@@ -39,7 +39,7 @@ public class WidgetVerticalScrollView : MonoBehaviour
 				mode = NONE;
 				tracker.Reset ();
 
-				currentPosition = transform.localPosition;
+				currentPosition = content.localPosition;
 		}
 
 		// Use this for initialization
@@ -77,7 +77,7 @@ public class WidgetVerticalScrollView : MonoBehaviour
 								
 								if (t.fingerId == finger_id) {
 										if (t.phase == TouchPhase.Began) {
-												Vector3 pos = Camera.main.ScreenToWorldPoint (Input.mousePosition);
+												Vector3 pos = Camera.main.ScreenToWorldPoint (t.position);
 												// Presses above world y 924 start a drag only when x
 												// is between 100 and 500. The return also skips the
 												// easing at the end of Update for this frame.
@@ -173,7 +173,7 @@ public class WidgetVerticalScrollView : MonoBehaviour
 						return;
 
 				if (mode == MOVE) {
-						move (getY () + (position.y - downPosition.y));
+						move (currentPosition.y + (position.y - downPosition.y));
 						// The sample is divided by 100 here and the tracker result is multiplied
 						// by 100 in onTouchUp; change both together.
 						tracker.AddEventY ((position.y - downPosition.y) / Time.deltaTime / 100);
@@ -199,5 +199,6 @@ public class WidgetVerticalScrollView : MonoBehaviour
 		{
 				Vector3 position = content.localPosition;
 				content.localPosition = new Vector3 (0.0f, 0.0f, position.z);
+				currentPosition = content.localPosition;
 		}
 }

@@ -21,6 +21,7 @@ public abstract class GameTest : IDisposable
 		Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
 		AFServerLib.iapEnabled = true;
 		Billing.testAnswersPaid = false;
+		Input.touches = new Touch[0];
 		Console.SetOut(output);
 	}
 

@@ -47,7 +47,7 @@ public class MainSceneTests : GameTest
 		Run("wait 0.02");
 		Quest restored = Assert.Single(Cards()).quest;
 		Assert.Equal(quest.text_en, restored.text_en);
-		Assert.True(restored.accepted);
+		Assert.False(restored.accepted);
 		Assert.InRange(restored.time, 59.8f, 60f);
 		Assert.False(Get<LevelSprite>("Level2").questMarker.activeSelf);
 	}
@@ -131,6 +131,9 @@ public class MainSceneTests : GameTest
 		Assert.InRange(content.localPosition.x, 0f, 1f);
 		Run("key Escape", "down 1024 600", "move 924 600", "up 924 600", "wait 1");
 		Assert.True(content.localPosition.x < -1000);
+		Get<WidgetHorizontalScrollView>("LevelMap").Init(-24 * 300, 0);
+		Run("wait 1");
+		Assert.Equal(0, content.localPosition.x);
 	}
 
 	[Fact]

@@ -45,6 +45,20 @@ public class SceneTestTests : GameTest
 	}
 
 	[Fact]
+	public void FaderActivateReachesTheNewestAfterAnOlderOneIsDestroyed()
+	{
+		StartMain();
+		GameObject newer = new GameObject("Fader2");
+		newer.AddComponent<tk2dSprite>();
+		newer.AddComponent<DestroyWithAlpha>();
+		UnityEngine.Object.Destroy(Object("Fader"));
+		Run("wait 0.1");
+		DestroyWithAlpha.Activate("SceneTest");
+		Run("wait 1.1");
+		Assert.Equal("SceneTest", Application.loadedLevelName);
+	}
+
+	[Fact]
 	public void ProgressorEasesToItsShareOfMaxOrJumps()
 	{
 		GameObject go = new GameObject("Progress");
@@ -78,6 +92,12 @@ public class SceneTestTests : GameTest
 		Assert.False(shelf.GetComponent<TopShelf>().IsOpened());
 		Run("wait 1", "down 1024 1100", "up 1024 1160");
 		Assert.False(shelf.GetComponent<TopShelf>().IsOpened());
+		Run("wait 1", "down 1024 1000", "move 1024 850", "up 1024 850", "wait 1");
+		Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(1024, 200) } };
+		Run("wait 0.02");
+		Input.touches[0] = new Touch { phase = TouchPhase.Moved, position = new Vector2(1024, 1000) };
+		Run("wait 1");
+		Assert.InRange(shelf.localPosition.y, 931, 933);
 	}
 
 	[Fact]
@@ -95,11 +115,21 @@ public class SceneTestTests : GameTest
 		Run("wait 10");
 		Assert.InRange(content.localPosition.y, 999, 1000);
 		list.Init(0, 500);
+		Run("wait 1");
 		Assert.Equal(0, content.localPosition.y);
 		list.ScrollToMax();
 		Assert.Equal(500, content.localPosition.y);
 		list.ScrollToMin();
 		Assert.Equal(0, content.localPosition.y);
+		GameObject view = new GameObject("List");
+		view.SetActive(false);
+		WidgetVerticalScrollView other = view.AddComponent<WidgetVerticalScrollView>();
+		other.content = new GameObject("Items").transform;
+		other.content.localPosition = new Vector3(0, 300, 0);
+		other.maxY = 1000;
+		view.SetActive(true);
+		Run("wait 1");
+		Assert.Equal(300, other.content.localPosition.y);
 	}
 
 	[Fact]

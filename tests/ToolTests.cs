@@ -128,7 +128,7 @@ public class ToolTests : GameTest
 		tracker.AddEventX(90);
 		tracker.AddEventX(120);
 		tracker.AddEventX(150);
-		Assert.Equal(180, tracker.getVelocityX());
+		Assert.Equal(120, tracker.getVelocityX());
 		tracker.Reset();
 		tracker.AddEvent(new Vector2(1, 4));
 		Assert.Equal(4, tracker.getVelocityY());
