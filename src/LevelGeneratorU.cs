@@ -8,8 +8,8 @@ public class LevelGeneratorU : MonoBehaviour {
 		void Start () {	
 
 
-				FileInfo theSourceFile = new FileInfo (path+"/levels_out.txt");
-				StreamWriter writer = new StreamWriter(theSourceFile.Create());
+				FileInfo outputFile = new FileInfo (path+"/levels_out.txt");
+				StreamWriter writer = new StreamWriter(outputFile.Create());
 
 
 				FileInfo file = new FileInfo(path+"/levels.txt");

@@ -7,7 +7,7 @@ public class TextConverter : MonoBehaviour{
 
 		void Start () {	
 
-				SplitFiles ();
+				MergeFiles ();
 		}
 
 		void CheckFiles ()
@@ -20,8 +20,8 @@ public class TextConverter : MonoBehaviour{
 						FileInfo file_en = new FileInfo (path + "/TEXTS_EN/" + i + ".txt");					
 						StreamReader reader_en = file_en.OpenText ();
 						
-						// count_en is counted from TEXTS_RU and count_ru from TEXTS_EN. A file
-						// passes only when both are exactly 50.
+						// A file passes only when both counts are exactly 50. The log shows the
+						// TEXTS_RU count first.
 						int count_en = 0;
 						int count_ru = 0;
 						
@@ -30,7 +30,7 @@ public class TextConverter : MonoBehaviour{
 								if (line != null) {
 										string [] rows = line.Split (' ');
 										if (rows.Length > 1)
-												count_en++;
+												count_ru++;
 										else
 												Log.e (line);
 								}					
@@ -41,7 +41,7 @@ public class TextConverter : MonoBehaviour{
 								if (line != null) {
 										string [] rows = line.Split (' ');
 										if (rows.Length > 1)
-												count_ru++;
+												count_en++;
 										else
 												Log.e (line);
 								}					
@@ -51,7 +51,7 @@ public class TextConverter : MonoBehaviour{
 						reader_en.Close ();
 						
 						string result = (count_en == 50 && count_ru == 50) ? "SUCCESS" : "FAIL";
-						Log.e ("CHECK " + i + ".txt Complete " + result + " " + count_en + "/" + count_ru);
+						Log.e ("CHECK " + i + ".txt Complete " + result + " " + count_ru + "/" + count_en);
 				}
 		}
 		
@@ -59,12 +59,12 @@ public class TextConverter : MonoBehaviour{
 		/// Merges TEXTS_EN/i.txt and TEXTS_RU/i.txt line by line into TEXTS/i.txt. It stops at the
 		/// end of the shorter file.
 		/// </summary>
-		void SplitFiles ()
+		void MergeFiles ()
 		{
 				for (int i = 1; i <= 25; i++) {					
 						
-						FileInfo theSourceFile = new FileInfo (path + "/TEXTS/" + i + ".txt");
-						StreamWriter writer = new StreamWriter (theSourceFile.Create ());
+						FileInfo outputFile = new FileInfo (path + "/TEXTS/" + i + ".txt");
+						StreamWriter writer = new StreamWriter (outputFile.Create ());
 						
 						FileInfo file_ru = new FileInfo (path + "/TEXTS_RU/" + i + ".txt");					
 						StreamReader reader_ru = file_ru.OpenText ();
