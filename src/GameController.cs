@@ -321,9 +321,9 @@ public class GameController : MonoBehaviour {
 				
 				// Each line of TEXTS/<level> is a subject number followed by words; the words of
 				// the line matching quest.subject form the quest text.
-				TextAsset textAsset2 = (TextAsset)Resources.Load("TEXTS/"+quest.level);
+				TextAsset textAsset = (TextAsset)Resources.Load("TEXTS/"+quest.level);
 				
-				StringReader reader = new StringReader(textAsset2.text);
+				StringReader reader = new StringReader(textAsset.text);
 				
 				string s = reader.ReadLine();
 				while (s != null) {
@@ -372,8 +372,8 @@ public class GameController : MonoBehaviour {
 			}
 			
 			if (!quest.isMinigame) {
-				LevelSprite level1 = GetLevelByNo(quest.level);
-				level1.SetQuest(quest);
+				LevelSprite levelSprite = GetLevelByNo(quest.level);
+				levelSprite.SetQuest(quest);
 			}
 			
 			quest.Print();

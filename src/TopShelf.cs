@@ -35,10 +35,9 @@ public class TopShelf : MonoBehaviour
 			Ray ray = Camera.main.ScreenPointToRay (touch.position);
 			RaycastHit hit;
 			if (touch.phase == TouchPhase.Began && collider.Raycast (ray, out hit, 100)) {
-				Ray rayMouse = Camera.main.ScreenPointToRay (touch.position);
 				// Claims the touch only if no other collider lies in front of the shelf along the
 				// ray.
-				if(!Physics.Raycast (rayMouse, hit.distance - 0.01f))
+				if(!Physics.Raycast (ray, hit.distance - 0.01f))
 					finger_id = touch.fingerId;
 			}
 			if(touch.fingerId == finger_id) {
@@ -54,8 +53,7 @@ public class TopShelf : MonoBehaviour
 			Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 			RaycastHit hit;
 			if(collider.Raycast (ray, out hit, 100)) {
-				Ray rayMouse = Camera.main.ScreenPointToRay (Input.mousePosition);
-				if(!Physics.Raycast (rayMouse, hit.distance - 0.01f))
+				if(!Physics.Raycast (ray, hit.distance - 0.01f))
 					onTouchDown(Camera.main.ScreenToWorldPoint(Input.mousePosition));
 			}
 		} else if (Input.GetMouseButtonUp(0)) {

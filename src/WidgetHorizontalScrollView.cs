@@ -56,9 +56,8 @@ public class WidgetHorizontalScrollView : MonoBehaviour
 				Ray ray = Camera.main.ScreenPointToRay (touch.position);
 				RaycastHit hit;
 				if (collider.Raycast (ray, out hit, 1000)) {
-				Ray rayMouse = Camera.main.ScreenPointToRay (touch.position);
 				// Starts a drag only if no other collider lies in front of this one.
-				if(!Physics.Raycast (rayMouse, hit.distance - 0.01f))
+				if(!Physics.Raycast (ray, hit.distance - 0.01f))
 				onTouchDown(Camera.main.ScreenToWorldPoint(touch.position));
 				}
 			} else if (touch.phase == TouchPhase.Moved) {
@@ -72,8 +71,7 @@ public class WidgetHorizontalScrollView : MonoBehaviour
 			Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 			RaycastHit hit;
 			if (collider.Raycast (ray, out hit, 1000)) {
-				Ray rayMouse = Camera.main.ScreenPointToRay (Input.mousePosition);
-				if(!Physics.Raycast (rayMouse, hit.distance - 0.01f))
+				if(!Physics.Raycast (ray, hit.distance - 0.01f))
 					onTouchDown(Camera.main.ScreenToWorldPoint(Input.mousePosition));
 			}
 		} else if (Input.GetMouseButtonUp(0)) {
@@ -207,9 +205,9 @@ public class WidgetHorizontalScrollView : MonoBehaviour
     
     public void Reset()
     {
-		Vector3 tt = content.localPosition;
+		Vector3 position = content.localPosition;
         // Puts content at x and y zero at once, keeping its z.
-        content.localPosition = new Vector3(0,0,tt.z);
+        content.localPosition = new Vector3(0,0,position.z);
         currentPosition = content.localPosition;
     }
 }

@@ -85,7 +85,7 @@ public class WidgetVerticalScrollView : MonoBehaviour
 														if (pos.x < 100 || pos.x > 500)
 																return;
 												}
-												onTouchDown (Camera.main.ScreenToWorldPoint (t.position));
+												onTouchDown (pos);
 										} else if (t.phase == TouchPhase.Moved) {
 												onTouchMove (Camera.main.ScreenToWorldPoint (t.position));
 										} else if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) {
@@ -101,7 +101,7 @@ public class WidgetVerticalScrollView : MonoBehaviour
 								if (pos.x < 100 || pos.x > 500)
 										return;
 						}
-						onTouchDown (Camera.main.ScreenToWorldPoint (Input.mousePosition));
+						onTouchDown (pos);
 				} else if (Input.GetMouseButtonUp (0)) {
 						onTouchUp (Camera.main.ScreenToWorldPoint (Input.mousePosition));
 						mode = NONE;
